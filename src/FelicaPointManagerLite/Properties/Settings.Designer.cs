@@ -1,0 +1,32 @@
+#pragma warning disable 1591
+
+namespace FelicaPointManagerLite.Properties {
+    
+    
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "10.0.0.0")]
+    internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase {
+        
+        private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+        
+        public static Settings Default {
+            get {
+                return defaultInstance;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        public string imagefile {
+            get {
+                return ((string)(this["imagefile"]));
+            }
+            set {
+                this["imagefile"] = value;
+            }
+        }
+    }
+}
+
+#pragma warning restore 1591
