@@ -84,6 +84,7 @@ namespace FelicaPointManagerLite
             // 
             // dataGridHistory
             // 
+            this.dataGridHistory.AllowUserToAddRows = false;
             this.dataGridHistory.AllowUserToResizeColumns = false;
             this.dataGridHistory.AllowUserToResizeRows = false;
             this.dataGridHistory.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.DisableResizing;

@@ -1,4 +1,3 @@
-using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -119,11 +118,11 @@ namespace FelicaPointManagerLite.Tests
                 Find<panelFelicaIdRead>(inquiry, "panelFelicaIdRead").labelCustomerId.Text = "";
                 ClickMobile(inquiry);
 
-                DataTable table = ((DataSet)Find<DataGridView>(inquiry, "dataGridHistory").DataSource).Tables["HistorySet"];
-                Assert.Equal(2, table.Rows.Count);
-                Assert.Equal(new object[] { "使用", "0", "200", "1,000" }, table.Rows[0].ItemArray.Skip(1));
-                Assert.Equal(new object[] { "追加", "1,200", "0", "1,200" }, table.Rows[1].ItemArray.Skip(1));
-                Assert.Matches(@"^\d{4}/\d{2}/\d{2}$", (string)table.Rows[0][0]);
+                DataGridViewRow[] rows = Find<DataGridView>(inquiry, "dataGridHistory").Rows.Cast<DataGridViewRow>().ToArray();
+                Assert.Equal(2, rows.Length);
+                Assert.Equal(new object[] { "使用", "0", "200", "1,000" }, rows[0].Cells.Cast<DataGridViewCell>().Skip(1).Select(c => c.Value));
+                Assert.Equal(new object[] { "追加", "1,200", "0", "1,200" }, rows[1].Cells.Cast<DataGridViewCell>().Skip(1).Select(c => c.Value));
+                Assert.Matches(@"^\d{4}/\d{2}/\d{2}$", (string)rows[0].Cells[0].Value);
             });
         }
 
