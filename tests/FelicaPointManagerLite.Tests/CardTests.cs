@@ -126,14 +126,21 @@ namespace FelicaPointManagerLite.Tests
             });
         }
 
-        [Fact]
-        public void UsePointsWritesPointsAndHistory()
+        /// <summary>
+        /// 10 ポイントを持つカードを登録して、ポイントを使う画面を開きます。
+        /// </summary>
+        static void withUseScreen(System.Action<Control> test)
         {
             IOLIBCSV.RegistrationCustomerId(cardIdm);
             IOLIBCSV.WritePoint("00000001", 10, 0);
-            WithFormMain(form =>
+            WithFormMain(form => test(screen(form, "buttonUsePoinht", "usePoint")));
+        }
+
+        [Fact]
+        public void UsePointsWritesPointsAndHistory()
+        {
+            withUseScreen(use =>
             {
-                Control use = screen(form, "buttonUsePoinht", "usePoint");
                 PutCard(card);
                 ClickMobile(use);
                 Find<NumericTextBox>(use, "numericTextBoxUsePoint").Text = "4";
@@ -149,11 +156,8 @@ namespace FelicaPointManagerLite.Tests
         [Fact]
         public void UsePointsRefusesShortfallTooLargeAndNoCard()
         {
-            IOLIBCSV.RegistrationCustomerId(cardIdm);
-            IOLIBCSV.WritePoint("00000001", 10, 0);
-            WithFormMain(form =>
+            withUseScreen(use =>
             {
-                Control use = screen(form, "buttonUsePoinht", "usePoint");
                 Button button = Find<Button>(use, "buttonUsePoint");
                 NumericTextBox usePoint = Find<NumericTextBox>(use, "numericTextBoxUsePoint");
 
