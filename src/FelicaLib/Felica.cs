@@ -49,6 +49,7 @@ namespace FelicaLib
                 //PaSoRiを初期化する
                 if (pasori_init(pasorip) != 0)
                 {
+                    this.Dispose();
                     throw new FelimsException("Felica " + "Felica PaSoRiに接続できません");
                 }
             }
@@ -64,11 +65,16 @@ namespace FelicaLib
         }
 
         /// <summary>
-        /// The handle is reset to zero after closing. A second call, such as the one from the
-        /// finalizer, then does nothing.
+        /// The last polling result is freed and the handle closed, and both are reset to zero. A
+        /// second call, such as the one from the finalizer, then does nothing.
         /// </summary>
         public void Dispose()
         {
+            if (felicap != (IntPtr)0)
+            {
+                felica_free(felicap);
+                felicap = (IntPtr)0;
+            }
             if (pasorip != (IntPtr)0)
             {
                 pasori_close(pasorip);

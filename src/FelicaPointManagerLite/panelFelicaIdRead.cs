@@ -120,13 +120,20 @@ namespace FelicaPointManagerLite
             }
             catch (FelimsException ex)
             {
-                this.felica.Dispose();
+                if (this.felica != null)
+                {
+                    this.felica.Dispose();
+                }
                 throw new FelimsException("panelFelicaIdRead pictureBoxMobile_MouseUp 初期化");
             }
             catch (System.Exception ex)
             {
-                this.felica.Dispose();
+                if (this.felica != null)
+                {
+                    this.felica.Dispose();
+                }
                 Console.WriteLine("");
+                throw new FelimsException("panelFelicaIdRead pictureBoxMobile_MouseUp 初期化");
             }
             try
             {

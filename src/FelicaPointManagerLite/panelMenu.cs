@@ -42,10 +42,13 @@ namespace FelicaPointManagerLite
         private void setImage()
         {
             // An empty setting or a missing file keeps the current image, which is the designer
-            // image on first use. This check runs on every visibility change of the picture box.
+            // image on first use. This check runs on every visibility change of the picture box,
+            // and the image it replaces is disposed.
             if (Properties.Settings.Default.imagefile.Length > 0 && System.IO.File.Exists(Properties.Settings.Default.imagefile))
             {
+                System.Drawing.Image oldImage = pictureBoxMenu.Image;
                 pictureBoxMenu.Image = System.Drawing.Image.FromFile(Properties.Settings.Default.imagefile);
+                if (oldImage != null) oldImage.Dispose();
             }
         }
 
@@ -72,11 +75,14 @@ namespace FelicaPointManagerLite
             if (ofDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 // The path is saved to settings only after the image has loaded. If FromFile
-                // throws, the stored setting is unchanged.
+                // throws, the stored setting is unchanged. The replaced image is disposed.
+                System.Drawing.Image oldImage = pictureBoxMenu.Image;
                 pictureBoxMenu.Image = System.Drawing.Image.FromFile(ofDlg.FileName);
+                if (oldImage != null) oldImage.Dispose();
                 Properties.Settings.Default.imagefile = ofDlg.FileName;
                 Properties.Settings.Default.Save();
             }
+            ofDlg.Dispose();
         }
 
 

@@ -8,6 +8,7 @@
  * リーダーにかざしたカードは、環境変数 FELICA_CARD に書かれたパスのテキストファイルです。
  * ファイルにはカードの IDm を 16 桁の 16 進数で書きます (例: 0102030405060708)。
  * 変数がない、ファイルがない、16 桁の 16 進数でないときは、カードなしとして NULL を返します。
+ * 環境変数 FELICA_NO_READER があるときは、リーダーがつながっていないとして pasori_init が失敗します。
  */
 #include <ctype.h>
 #include <stdio.h>
@@ -36,7 +37,7 @@ pasori *pasori_open(char *dummy)
 
 int pasori_init(pasori *p)
 {
-    return 0;
+    return getenv("FELICA_NO_READER") != NULL ? -1 : 0;
 }
 
 void pasori_close(pasori *p)

@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using FelicaLib;
 using FPMIOLIBCSV;
@@ -83,6 +85,18 @@ namespace FelicaPointManagerLite.Tests
             PutCard(null);
             messages = Answer(DialogResult.OK, () => ClickMobile(panel));
             Assert.Contains("かざしていますか", messages.Single());
+
+            // リーダーがつながっていない時は、読み取りの初期化の例外になります
+            Environment.SetEnvironmentVariable("FELICA_NO_READER", "1");
+            try
+            {
+                Exception error = Assert.Throws<TargetInvocationException>(() => ClickMobile(new panelFelicaIdRead()));
+                Assert.IsType<FelimsException>(error.InnerException);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("FELICA_NO_READER", null);
+            }
         }
 
         [Fact]
