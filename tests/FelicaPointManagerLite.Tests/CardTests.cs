@@ -86,7 +86,7 @@ namespace FelicaPointManagerLite.Tests
             messages = Answer(DialogResult.OK, () => ClickMobile(panel));
             Assert.Contains("かざしていますか", messages.Single());
 
-            // リーダーがつながっていない時は、読み取りの初期化の例外になります
+            // リーダーがつながっていない時は、新しいパネルの最初のクリックでも読み取りの初期化の例外になります
             Environment.SetEnvironmentVariable("FELICA_NO_READER", "1");
             try
             {
