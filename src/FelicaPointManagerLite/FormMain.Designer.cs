@@ -35,7 +35,7 @@ namespace FelicaPointManagerLite
             this.labelVersion = new System.Windows.Forms.Label();
             this.buttonCustomerIdRead = new System.Windows.Forms.Button();
             this.buttonHistoryOfComing = new System.Windows.Forms.Button();
-            this.buttonUsePoinht = new System.Windows.Forms.Button();
+            this.buttonUsePoint = new System.Windows.Forms.Button();
             this.buttonHelp = new System.Windows.Forms.Button();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.toolTipVersion = new System.Windows.Forms.ToolTip(this.components);
@@ -91,16 +91,16 @@ namespace FelicaPointManagerLite
             this.buttonHistoryOfComing.UseVisualStyleBackColor = true;
             this.buttonHistoryOfComing.Click += new System.EventHandler(this.buttonHistoryOfComing_Click);
             // 
-            // buttonUsePoinht
+            // buttonUsePoint
             // 
-            this.buttonUsePoinht.Font = new System.Drawing.Font("ＭＳ Ｐゴシック", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
-            this.buttonUsePoinht.Location = new System.Drawing.Point(16, 230);
-            this.buttonUsePoinht.Name = "buttonUsePoinht";
-            this.buttonUsePoinht.Size = new System.Drawing.Size(145, 43);
-            this.buttonUsePoinht.TabIndex = 3;
-            this.buttonUsePoinht.Text = "ポイントを使う";
-            this.buttonUsePoinht.UseVisualStyleBackColor = true;
-            this.buttonUsePoinht.Click += new System.EventHandler(this.buttonUsePoint_Click);
+            this.buttonUsePoint.Font = new System.Drawing.Font("ＭＳ Ｐゴシック", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+            this.buttonUsePoint.Location = new System.Drawing.Point(16, 230);
+            this.buttonUsePoint.Name = "buttonUsePoint";
+            this.buttonUsePoint.Size = new System.Drawing.Size(145, 43);
+            this.buttonUsePoint.TabIndex = 3;
+            this.buttonUsePoint.Text = "ポイントを使う";
+            this.buttonUsePoint.UseVisualStyleBackColor = true;
+            this.buttonUsePoint.Click += new System.EventHandler(this.buttonUsePoint_Click);
             // 
             // buttonHelp
             // 
@@ -134,7 +134,7 @@ namespace FelicaPointManagerLite
             this.ClientSize = new System.Drawing.Size(634, 452);
             this.Controls.Add(this.pictureBox1);
             this.Controls.Add(this.buttonHelp);
-            this.Controls.Add(this.buttonUsePoinht);
+            this.Controls.Add(this.buttonUsePoint);
             this.Controls.Add(this.buttonHistoryOfComing);
             this.Controls.Add(this.buttonCustomerIdRead);
             this.Controls.Add(this.labelVersion);
@@ -160,7 +160,7 @@ namespace FelicaPointManagerLite
         private System.Windows.Forms.Label labelVersion;
         private System.Windows.Forms.Button buttonCustomerIdRead;
         private System.Windows.Forms.Button buttonHistoryOfComing;
-        private System.Windows.Forms.Button buttonUsePoinht;
+        private System.Windows.Forms.Button buttonUsePoint;
         private System.Windows.Forms.Button buttonHelp;
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.ToolTip toolTipVersion;

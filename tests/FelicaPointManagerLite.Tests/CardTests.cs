@@ -25,7 +25,8 @@ namespace FelicaPointManagerLite.Tests
 
         static Control screen(FormMain form, string button, string panel)
         {
-            Find<Button>(form, button).PerformClick();
+            // 左のボタンはフォームの直下から探します（ポイントを使う画面にも同じ名前のボタンがあります）
+            ((Button)form.Controls[button]).PerformClick();
             return form.Controls.Find(panel, false).Single();
         }
 
@@ -147,7 +148,7 @@ namespace FelicaPointManagerLite.Tests
         {
             IOLIBCSV.RegistrationCustomerId(cardIdm);
             IOLIBCSV.WritePoint("00000001", 10, 0);
-            WithFormMain(form => test(screen(form, "buttonUsePoinht", "usePoint")));
+            WithFormMain(form => test(screen(form, "buttonUsePoint", "usePoint")));
         }
 
         [Fact]

@@ -32,10 +32,10 @@ namespace FelicaPointManagerLite.Tests
         {
             WithFormMain(form =>
             {
-                string[] buttons = { "buttonMenu", "buttonCustomerIdRead", "buttonHistoryOfComing", "buttonUsePoinht" };
+                string[] buttons = { "buttonMenu", "buttonCustomerIdRead", "buttonHistoryOfComing", "buttonUsePoint" };
                 foreach (int i in new[] { 1, 2, 3, 0, 3 })
                 {
-                    Find<Button>(form, buttons[i]).PerformClick();
+                    ((Button)form.Controls[buttons[i]]).PerformClick();
                     Assert.Equal(new[] { panels[i] }, visiblePanels(form));
                 }
             });
