@@ -31,8 +31,8 @@ namespace FelicaLib
         const short RETCODE0 = 0;
         const short RETERRCD = -1;
 
-        private IntPtr pasorip = (IntPtr)0;
-        private IntPtr felicap = (IntPtr)0;
+        private IntPtr pasorip = IntPtr.Zero;
+        private IntPtr felicap = IntPtr.Zero;
 
         public Felica()
         {
@@ -41,7 +41,7 @@ namespace FelicaLib
                 //PaSoRiをオープンする
                 pasorip = pasori_open(null);
                 // A zero handle means the reader could not be opened.
-                if (pasorip == (IntPtr)0)
+                if (pasorip == IntPtr.Zero)
                 {
                     throw new FelimsException("Felica " + "Felica felicaPasori.dllが開けません");
                 }
@@ -70,15 +70,15 @@ namespace FelicaLib
         /// </summary>
         public void Dispose()
         {
-            if (felicap != (IntPtr)0)
+            if (felicap != IntPtr.Zero)
             {
                 felica_free(felicap);
-                felicap = (IntPtr)0;
+                felicap = IntPtr.Zero;
             }
-            if (pasorip != (IntPtr)0)
+            if (pasorip != IntPtr.Zero)
             {
                 pasori_close(pasorip);
-                pasorip = (IntPtr)0;
+                pasorip = IntPtr.Zero;
             }
         }
 
@@ -113,7 +113,7 @@ namespace FelicaLib
                 // 0xFFFF is the FeliCa wildcard system code, so a card with any system code
                 // answers. Returns 0 when a card was found and -1 otherwise.
                 felicap = felica_polling(pasorip, 0xFFFF, 0, 0);
-                if (felicap != (IntPtr)0)
+                if (felicap != IntPtr.Zero)
                 {
                     rtnRetCode = RETCODE0;
                 }
@@ -137,7 +137,7 @@ namespace FelicaLib
             idm = "";
 
             // Returns -1 with an empty idm when no successful poll has happened yet.
-            if (felicap == (IntPtr)0)
+            if (felicap == IntPtr.Zero)
             {
                 return RETERRCD;
             }
@@ -172,7 +172,7 @@ namespace FelicaLib
             }
             #endregion
 
-            return 0;
+            return RETCODE0;
         }
 
     }
