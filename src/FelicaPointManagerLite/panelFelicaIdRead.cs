@@ -53,29 +53,29 @@ namespace FelicaPointManagerLite
             // subscription is never lost and no lock is held.
             add
             {
-                EventHandler handler = this._customerIdChanged;
-                EventHandler handler2;
+                EventHandler current = this._customerIdChanged;
+                EventHandler expected;
                 do
                 {
-                    handler2 = handler;
-                    EventHandler handler3 = (EventHandler)System.Delegate.Combine(handler2, value);
-                    handler = Interlocked.CompareExchange<EventHandler>(ref this._customerIdChanged, handler3, handler2);
+                    expected = current;
+                    EventHandler updated = (EventHandler)System.Delegate.Combine(expected, value);
+                    current = Interlocked.CompareExchange<EventHandler>(ref this._customerIdChanged, updated, expected);
                 }
-                while (handler != handler2);
+                while (current != expected);
             }
             // Removal uses the same retry loop. Removing a handler that was never added leaves the
             // list unchanged.
             remove
             {
-                EventHandler handler = this._customerIdChanged;
-                EventHandler handler2;
+                EventHandler current = this._customerIdChanged;
+                EventHandler expected;
                 do
                 {
-                    handler2 = handler;
-                    EventHandler handler3 = (EventHandler)System.Delegate.Remove(handler2, value);
-                    handler = Interlocked.CompareExchange<EventHandler>(ref this._customerIdChanged, handler3, handler2);
+                    expected = current;
+                    EventHandler updated = (EventHandler)System.Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange<EventHandler>(ref this._customerIdChanged, updated, expected);
                 }
-                while (handler != handler2);
+                while (current != expected);
             }
         }
 
@@ -118,7 +118,7 @@ namespace FelicaPointManagerLite
             {
                 felica = new FelicaLib.Felica();
             }
-            catch (FelimsException ex)
+            catch (FelimsException)
             {
                 if (this.felica != null)
                 {
