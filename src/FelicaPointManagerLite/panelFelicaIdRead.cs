@@ -126,7 +126,7 @@ namespace FelicaPointManagerLite
                 }
                 throw new FelimsException("panelFelicaIdRead pictureBoxMobile_MouseUp 初期化");
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
                 if (this.felica != null)
                 {
@@ -141,7 +141,7 @@ namespace FelicaPointManagerLite
                 // shows the guidance message instead.
                 polling = this.felica.polling();
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
                 this.felica.Dispose();
                 throw new FelimsException("panelFelicaIdRead pictureBoxMobile_MouseUp polling()");

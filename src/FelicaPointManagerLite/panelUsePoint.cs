@@ -80,12 +80,12 @@ namespace FelicaPointManagerLite
                     // box. A value beyond Int32 stops with a message and writes nothing.
                     UsePoint = Convert.ToInt32(this.numericTextBoxUsePoint.Text);
                 }
-                catch (System.FormatException ex)
+                catch (System.FormatException)
                 {
                     this.numericTextBoxUsePoint.Text = DefaultUsePoint.ToString();
                     UsePoint = DefaultUsePoint;
                 }
-                catch (System.OverflowException ex)
+                catch (System.OverflowException)
                 {
                     message = "今回使用ポイントが大きすぎます。";
 
@@ -119,7 +119,7 @@ namespace FelicaPointManagerLite
                                     , MessageBoxIcon.Question
                                     , MessageBoxDefaultButton.Button2);
 
-                if ((ret == DialogResult.Yes))
+                if (ret == DialogResult.Yes)
                 {
                     short iret = IOLIBCSV.WritePoint(CustomerId, UsePoint, 1);
 
